@@ -1,0 +1,64 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace KillInf
+{
+    class Program
+    {
+        private static void KillInf(FileInfo fi)
+        {
+            Process P = new Process();
+            ProcessStartInfo PSI = new ProcessStartInfo("devcon.exe");
+            PSI.UseShellExecute = false;
+            PSI.WindowStyle = ProcessWindowStyle.Normal;
+            PSI.Verb = "RunAs";
+            // dp_delete takes the published oemN.inf name, not a full path; -f forces removal even
+            // when a device still uses the package.
+            PSI.Arguments = "-f dp_delete \"" + fi.Name + "\"";
+            P.StartInfo = PSI;
+            P.Start();
+            // Waiting makes deletions run one at a time, so output lines up with each package
+            // removed.
+            P.WaitForExit();
+        }
+
+        private static void CheckFile(FileInfo fi, string hwid)
+        {
+            bool b = false;
+            using (StreamReader sr = fi.OpenText())
+            {
+                string s;
+                while ((s = sr.ReadLine()) != null)
+                {
+                    // Matching is case-sensitive and culture-aware; a hit on any line is enough
+                    // and stops reading.
+                    if (s.IndexOf(hwid) != -1)
+                    {
+                        b = true;
+                        break;
+                    }
+                }
+            }
+            if (b)
+            {
+                Console.WriteLine("Delete " + fi.Name);
+                KillInf(fi);
+            }
+        }
+
+        static void Main(string[] args)
+        {
+            var path = Environment.GetFolderPath(Environment.SpecialFolder.Windows) + @"\INF";
+            var d = new DirectoryInfo(path);
+            // Only oem*.inf files are third-party packages; inbox INF files are never touched.
+            var Files = d.GetFiles("oem*.inf");
+            Console.WriteLine("Kill Inf Tools Start");
+            foreach (var fi in Files)
+            {
+                CheckFile(fi, @"UMDF\vPrinter");
+            }
+            Console.WriteLine("Kill Inf Tools End");
+        }
+    }
+}
