@@ -8,9 +8,10 @@ namespace KillInf
     {
         private static void KillInf(FileInfo fi)
         {
-            Process P = new Process();
+            using Process P = new Process();
             ProcessStartInfo PSI = new ProcessStartInfo("devcon.exe");
-            PSI.UseShellExecute = false;
+            // RunAs elevates only through shell execute, which refuses that verb off Windows.
+            PSI.UseShellExecute = OperatingSystem.IsWindows();
             PSI.WindowStyle = ProcessWindowStyle.Normal;
             PSI.Verb = "RunAs";
             // dp_delete takes the published oemN.inf name, not a full path; -f forces removal even
