@@ -26,7 +26,7 @@ namespace KillInf
 
         private static void CheckFile(FileInfo fi, string hwid)
         {
-            bool b = false;
+            bool found = false;
             using (StreamReader sr = fi.OpenText())
             {
                 string s;
@@ -36,12 +36,12 @@ namespace KillInf
                     // and stops reading.
                     if (s.IndexOf(hwid) != -1)
                     {
-                        b = true;
+                        found = true;
                         break;
                     }
                 }
             }
-            if (b)
+            if (found)
             {
                 Console.WriteLine("Delete " + fi.Name);
                 KillInf(fi);
